@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether an ad is on screen.
+/// </summary>
+public class AppController
+{
+    public static bool adShowing;
+}

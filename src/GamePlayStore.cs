@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The GamePlay scene's coin counter.
+/// </summary>
+public class GamePlayStore : MonoBehaviour
+{
+    public Text moneyText;
+}
