@@ -99,9 +99,8 @@ public class GuidController : MonoBehaviour
             }
             else
             {
-                // adsCounter starts at 0 on each load, so this writes 1 rather than adding to the
-                // saved value.
-                adsCounter++;
+                // Counts on from the saved value, which lasts across loads.
+                adsCounter = PlayerPrefs.GetInt("adscounter") + 1;
                 PlayerPrefs.SetInt("adscounter", adsCounter);
                 AdsCounterObj.SetActive(false);
                 guidPannel.SetActive(false);

@@ -33,9 +33,8 @@ public class GuideText : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            // This is false only when all three flags are set, so passenger and weapon points
-            // still show the story when the player walks in.
-            if (!isPassengerPoint || !isPassengerDrop || !isWeaoponPickUpPoint)
+            // Only points with no passenger or weapon role show the story on foot.
+            if (!isPassengerPoint && !isPassengerDrop && !isWeaoponPickUpPoint)
             {
                 mapIcon.HideItem();
                 guidController.btnSkip.SetActive(true);

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class MoveBetweenPoints : MonoBehaviour
 {
+    Vector2 direction = Vector2.right;
+
     // Use this for initialization
     void Start()
     {
@@ -11,17 +13,16 @@ public class MoveBetweenPoints : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Moves 0.1 units per frame. Below x = 4 the second translate undoes the first.
-        transform.Translate(Vector2.right * 0.1f);
-        if (transform.position.x <= 4.0f)
+        // Moves 0.1 units per frame and turns back at x = 4 and x = -4.
+        transform.Translate(direction * 0.1f);
+        if (transform.position.x >= 4.0f)
         {
-            transform.Translate(-Vector2.right * 0.1f);
+            direction = -Vector2.right;
         }
 
-        // An exact float comparison rarely matches after repeated 0.1 steps.
-        if (transform.position.x == -4.0f)
+        if (transform.position.x <= -4.0f)
         {
-            transform.Translate(Vector2.right * 0.1f);
+            direction = Vector2.right;
         }
     }
 }

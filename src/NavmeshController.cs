@@ -13,6 +13,7 @@ public class NavmeshController : MonoBehaviour
     {
         h_animator = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
+        player = GameObject.FindGameObjectWithTag("Player").transform;
 
         // A new agent has no velocity, so a first random destination within 10 units is always
         // set.
@@ -41,7 +42,6 @@ public class NavmeshController : MonoBehaviour
         if (other.gameObject.tag == "fightingOrgan" && GlobalConstant.isAttack)
         {         
             print("KickHit");
-            // player is never assigned in the code here, so it must be set before a kick lands.
             agent.SetDestination(player.transform.position);
             isAttack = true;
             AttackAnimControl(isAttack);

@@ -62,12 +62,11 @@ public class NearObjectController : MonoBehaviour
     }
 
     /// <summary>
-    /// RemoveAt inside a forward loop skips the item after each removal; skipped characters are
-    /// picked up on the next 0.2 second scan.
+    /// Runs from the end of the list, so removing a character that flees skips none.
     /// </summary>
     public void IsFire()
     {
-        for (int i = 0; i <= nearObjects.Count - 1; i++)
+        for (int i = nearObjects.Count - 1; i >= 0; i--)
         {
             if (nearObjects[i].enabled)
             {
@@ -80,7 +79,7 @@ public class NearObjectController : MonoBehaviour
 
     public void PoliceManFire()
     {
-        for (int i = 0; i <= nearObjects.Count - 1; i++)
+        for (int i = nearObjects.Count - 1; i >= 0; i--)
         {
             if (nearObjects[i].enabled)
             {

@@ -50,9 +50,8 @@ public class ObjectSelection : MonoBehaviour
             }
             else
             {
-                // allCharacterCounter starts at 1 each load, so this writes 2 rather than adding
-                // to the saved value.
-                allCharacterCounter++;
+                // Counts on from the saved value, which lasts across loads.
+                allCharacterCounter = PlayerPrefs.GetInt("Pcounter") + 1;
                 PlayerPrefs.SetInt("Pcounter", allCharacterCounter);
                 AllCharacter.SetActive(false);
             }
@@ -178,8 +177,8 @@ public class ObjectSelection : MonoBehaviour
 
     public void Buy()
     {
-        // Costs equal to the balance are refused. Example: price 500 needs at least 501 coins.
-        if (price[index] >= Data.Instance.GetCoins())
+        // Example: price 500 needs at least 500 coins.
+        if (price[index] > Data.Instance.GetCoins())
         {
             errorPannel.SetActive(true);
         }
