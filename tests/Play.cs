@@ -30,6 +30,13 @@ static class Play
 
     public static bool Active(string name) => Get(name).activeSelf;
 
+    public static bool Contact(string message, string a, string b)
+    {
+        bool touched = Engine.Contact(message, Get(a), Get(b));
+        Engine.Frame();
+        return touched;
+    }
+
     public static string Output(Action action)
     {
         var old = Console.Out;
