@@ -16,6 +16,12 @@ public class GamePlayTests
 
     bool Kinematic(string name) => Play.Get<Rigidbody>(name).isKinematic;
 
+    static float FacingError(string name, string target)
+    {
+        Transform from = Play.Get(name).transform, to = Play.Get(target).transform;
+        return Vector3.Distance(from.rotation * new Vector3(0, 0, 1), (to.position - from.position).normalized);
+    }
+
     /// <summary>The remove-ads offer on each close of the story panel, as 1 (shown) or 0.</summary>
     string OfferOnCloses(int closes)
     {
@@ -51,6 +57,8 @@ public class GamePlayTests
         Assert.Equal(200, Data.Instance.GetCoins());
         Assert.True(Play.Active("Point2") && Play.Active("PizzaBag") && !Play.Active("Point1Particle"));
         Assert.Same(Play.Get("Point2").transform, Play.Get<ArrowManager>("Player").target);
+        Engine.Frame();
+        Assert.Equal(0, FacingError("Arrow", "Point2"), 3);
     }
 
     [Fact]
@@ -208,9 +216,7 @@ public class GamePlayTests
     {
         Play.Get("Player").transform.position = new Vector3(6, 2, 0);
         Engine.Frame();
-        var head = Play.Get("Head").transform;
-        Vector3 facing = head.rotation * new Vector3(0, 0, 1);
-        Assert.Equal(0, Vector3.Distance(facing, (Play.Get("Player").transform.position - head.position).normalized), 3);
+        Assert.Equal(0, FacingError("Head", "Player"), 3);
     }
 
     [Fact]
