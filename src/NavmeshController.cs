@@ -32,8 +32,9 @@ public class NavmeshController : MonoBehaviour
             if (agent.pathPending)
                 return;
 
-            // The sampled point is thrown away, so no new destination is set here.
-            RandomNavmeshLocation(20);
+            // Once the agent has stopped, as in Start, it walks on to a new random point.
+            if (agent.desiredVelocity.magnitude < 0.1f)
+                agent.SetDestination(RandomNavmeshLocation(20));
         }
     }
 

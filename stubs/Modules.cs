@@ -41,16 +41,21 @@ namespace UnityEngine.AI
         }
     }
 
-    /// <summary>No path solver: the agent keeps the destination it is given and does not move.</summary>
+    /// <summary>
+    /// No path solver: the agent keeps the destination it is given and does not move; its desired
+    /// velocity points there until it stands on it.
+    /// </summary>
     public class NavMeshAgent : Behaviour
     {
         public Vector3 destination;
+        bool hasPath;
         public bool pathPending => false;
-        public Vector3 desiredVelocity => Vector3.zero;
+        public Vector3 desiredVelocity => hasPath && Vector3.Distance(destination, transform.position) > 0.1f ? (destination - transform.position).normalized : Vector3.zero;
 
         public bool SetDestination(Vector3 target)
         {
             destination = target;
+            hasPath = true;
             return true;
         }
     }

@@ -186,6 +186,9 @@ public class GamePlayTests
         Assert.Equal(new Vector3(1, 0, 2), agent.destination);
         var animator = Play.Get<Animator>("Pedestrian1");
         Assert.True(animator.GetBool("isAttack") && !animator.GetBool("isRun"));
+        Play.Get("Pedestrian1").transform.position = agent.destination;
+        Engine.Frame();
+        Assert.NotEqual(new Vector3(1, 0, 2), agent.destination);
     }
 
     bool[] Fled() => new[] { 1, 2, 3 }.Select(i => Play.Get<Animator>("Pedestrian" + i).GetBool("isRun")).ToArray();
