@@ -24,8 +24,8 @@ public class MainMenu : MonoBehaviour
         qualityLevel = QualitySettings.GetQualityLevel();
         soundManager = FindObjectOfType<SoundManger>();
         inAppScript = GameObject.Find("MyIAPManager").GetComponent<MyIAPManager>();
-        // -1 is Unity's NeverSleep value, so the screen does not dim while the menu is open.
-        Screen.sleepTimeout = -1;
+        // The screen does not dim while the menu is open.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         soundManager.MainMenuSound();       
         systemMemory.text = SystemInfo.systemMemorySize + string.Empty;
     }
